@@ -73,6 +73,9 @@ namespace BlindDateGuardian
 			// aapt resource value: 0x7f020001
 			public const int close = 2130837505;
 			
+			// aapt resource value: 0x7f02000e
+			public const int contact = 2130837518;
+			
 			// aapt resource value: 0x7f020002
 			public const int contact_plus = 2130837506;
 			
@@ -84,6 +87,9 @@ namespace BlindDateGuardian
 			
 			// aapt resource value: 0x7f020005
 			public const int logo = 2130837509;
+			
+			// aapt resource value: 0x7f02000f
+			public const int logosmall = 2130837519;
 			
 			// aapt resource value: 0x7f020006
 			public const int note = 2130837510;
@@ -215,8 +221,20 @@ namespace BlindDateGuardian
 			// aapt resource value: 0x7f090019
 			public const int ibContact3 = 2131296281;
 			
+			// aapt resource value: 0x7f090046
+			public const int ibFirstContactDelete = 2131296326;
+			
+			// aapt resource value: 0x7f090047
+			public const int ibSecondContactDelete = 2131296327;
+			
+			// aapt resource value: 0x7f090048
+			public const int ibThirdContactDelete = 2131296328;
+			
 			// aapt resource value: 0x7f090008
 			public const int imageView1 = 2131296264;
+			
+			// aapt resource value: 0x7f090049
+			public const int imgContactsPhoto = 2131296329;
 			
 			// aapt resource value: 0x7f09001e
 			public const int imgStep1 = 2131296286;
@@ -293,6 +311,9 @@ namespace BlindDateGuardian
 			// aapt resource value: 0x7f09003e
 			public const int txtContact3 = 2131296318;
 			
+			// aapt resource value: 0x7f09004a
+			public const int txtDisplayName = 2131296330;
+			
 			// aapt resource value: 0x7f090012
 			public const int txtFirstContact = 2131296274;
 			
@@ -360,8 +381,14 @@ namespace BlindDateGuardian
 			// aapt resource value: 0x7f030004
 			public const int ContactPicker = 2130903044;
 			
+			// aapt resource value: 0x7f03000a
+			public const int ContactPickerFieldGroup = 2130903050;
+			
 			// aapt resource value: 0x7f030005
 			public const int Contacts = 2130903045;
+			
+			// aapt resource value: 0x7f03000b
+			public const int ContactsPicker = 2130903051;
 			
 			// aapt resource value: 0x7f030006
 			public const int Help = 2130903046;
