@@ -1,5 +1,5 @@
-using System;
 using Android.Emulator;
+using Android.Widget;
 using Xunit;
 
 namespace BlindDateGuardian.Tests
@@ -24,14 +24,13 @@ namespace BlindDateGuardian.Tests
 		[Fact]
 		public void SetupShowsEmptySlotsTimeAnHourAheadSwitchAndAd()
 		{
-			string before = DateTime.Now.AddHours(1).ToShortTimeString();
-			string screen = Phones.New().Do("launch");
-			string after = DateTime.Now.AddHours(1).ToShortTimeString();
+			Phone phone = Phones.New();
+			string screen = phone.Do("launch");
 
 			Assert.Contains("txtContact1 TextView \"1) \"", screen);
 			Assert.Contains("txtContact2 TextView \"2) \"", screen);
 			Assert.Contains("txtContact3 TextView \"3) \"", screen);
-			Assert.True(screen.Contains("lblTime TextView \"" + before + "\"") || screen.Contains("lblTime TextView \"" + after + "\""), screen);
+			Phones.AssertHourAhead(phone.Top.FindViewById<TextView>(Resource.Id.lblTime).Text);
 			Assert.Contains("btnActive ImageButton [offswitch]", screen);
 			Assert.Contains("ad AdView (test ad requested: Date, Dating, Blind Date", screen);
 		}

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using Android.Emulator;
@@ -25,6 +26,13 @@ namespace BlindDateGuardian.Tests
 				screen = phone.Run(command);
 			}
 			return screen;
+		}
+
+		// The default check-in time, one hour ahead, as shown within the last minute.
+		public static void AssertHourAhead(string shown)
+		{
+			DateTime hourAhead = DateTime.Now.AddHours(1);
+			Assert.Contains(shown, new[] { hourAhead.AddMinutes(-1).ToShortTimeString(), hourAhead.ToShortTimeString() });
 		}
 	}
 }
