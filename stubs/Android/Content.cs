@@ -141,12 +141,6 @@ namespace Android.Content
 
 	public class DialogClickEventArgs : EventArgs
 	{
-		internal DialogClickEventArgs(int which)
-		{
-			Which = which;
-		}
-
-		public int Which { get; }
 	}
 
 	public interface ISharedPreferences
@@ -170,18 +164,12 @@ namespace Android.Content
 
 		public bool GetBoolean(string key, bool defValue)
 		{
-			lock (values)
-			{
-				return values.TryGetValue(key, out object value) ? (bool)value : defValue;
-			}
+			return values.TryGetValue(key, out object value) ? (bool)value : defValue;
 		}
 
 		public string GetString(string key, string defValue)
 		{
-			lock (values)
-			{
-				return values.TryGetValue(key, out object value) ? (string)value : defValue;
-			}
+			return values.TryGetValue(key, out object value) ? (string)value : defValue;
 		}
 
 		public ISharedPreferencesEditor Edit()
@@ -214,12 +202,9 @@ namespace Android.Content
 
 			public bool Commit()
 			{
-				lock (preferences.values)
+				foreach (var change in changes)
 				{
-					foreach (var change in changes)
-					{
-						preferences.values[change.Key] = change.Value;
-					}
+					preferences.values[change.Key] = change.Value;
 				}
 				changes.Clear();
 				return true;

@@ -305,7 +305,7 @@ namespace Android.Emulator
 				throw new PhoneException("the dialog has no such button");
 			}
 			OpenDialog = null;
-			(positive ? dialog.Positive : dialog.Negative)?.Invoke(dialog, new DialogClickEventArgs(positive ? -1 : -2));
+			(positive ? dialog.Positive : dialog.Negative)?.Invoke(dialog, new DialogClickEventArgs());
 			Settle();
 		}
 

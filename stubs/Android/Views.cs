@@ -69,11 +69,9 @@ namespace Android.Views
 
 			public LayoutParams(int width, int height)
 			{
-				Width = width;
 				Height = height;
 			}
 
-			public int Width { get; set; }
 			public int Height { get; set; }
 		}
 	}
