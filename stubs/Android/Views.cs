@@ -115,12 +115,7 @@ namespace Android.Views
 	{
 		public View Inflate(int resource, ViewGroup root, bool attachToRoot)
 		{
-			View view = Build(XElement.Load(Phone.Current.FileOf("layout", Phone.Current.NameOf("Layout", resource), ".xml")));
-			if (root != null && attachToRoot)
-			{
-				root.Children.Add(view);
-			}
-			return view;
+			return Build(XElement.Load(Phone.Current.FileOf("layout", Phone.Current.NameOf("Layout", resource), ".xml")));
 		}
 
 		static View Build(XElement element)
