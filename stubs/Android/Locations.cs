@@ -1,5 +1,5 @@
-// Stand-in for Mono.Android's Android.Locations: the phone's one provider, its last known location and
-// the addresses its data holds for a point.
+// Stand-in for Mono.Android's Android.Locations: the phone's one enabled provider, if any, its last known
+// location and the addresses its data holds for a point, which it gives only while online.
 using System.Collections.Generic;
 using System.Linq;
 using Android.Emulator;
@@ -27,7 +27,7 @@ namespace Android.Locations
 		public IList<string> GetProviders(Criteria criteria, bool enabledOnly)
 		{
 			Phone.Current.RequirePermission("ACCESS_COARSE_LOCATION");
-			return new List<string> { Phone.Current.Provider };
+			return Phone.Current.Provider == null ? new List<string>() : new List<string> { Phone.Current.Provider };
 		}
 
 		// The phone never gets a new fix, so no update is delivered.
@@ -70,6 +70,10 @@ namespace Android.Locations
 
 		public IList<Address> GetFromLocation(double latitude, double longitude, int maxResults)
 		{
+			if (!Phone.Current.Online)
+			{
+				throw new Java.IO.IOException("Service not Available");
+			}
 			return Phone.Current.Addresses.Where(a => a.Latitude == latitude && a.Longitude == longitude)
 				.Take(maxResults).Select(a => new Address(a.Lines)).ToList();
 		}

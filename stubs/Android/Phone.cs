@@ -44,6 +44,7 @@ namespace Android.Emulator
 		internal int HeightPixels;
 		internal string Provider;
 		internal Location Location;
+		internal bool Online;
 		internal readonly List<Contact> Contacts = new List<Contact>();
 		internal readonly List<(double Latitude, double Longitude, string[] Lines)> Addresses = new List<(double, double, string[])>();
 		internal readonly List<Alarm> Alarms = new List<Alarm>();
@@ -89,8 +90,8 @@ namespace Android.Emulator
 			}
 		}
 
-		// One line of the phone's data: height PIXELS, contact FIRST | DISPLAY | NUMBER ..., location
-		// PROVIDER LATITUDE LONGITUDE, address LATITUDE LONGITUDE | LINE ...
+		// One line of the phone's data: height PIXELS, contact FIRST | DISPLAY | NUMBER ..., provider NAME,
+		// location LATITUDE LONGITUDE, address LATITUDE LONGITUDE | LINE ..., online
 		void Load(string[] words)
 		{
 			string[] fields = words.Length > 1 ? words[1].Split('|').Select(field => field.Trim()).ToArray() : null;
@@ -107,14 +108,19 @@ namespace Android.Emulator
 						Phones = fields.Skip(2).Where(number => number != string.Empty).Select(number => new Xamarin.Contacts.Phone { Number = number }).ToList()
 					});
 					break;
+				case "provider":
+					Provider = words[1];
+					break;
 				case "location":
 					string[] location = words[1].Split(' ');
-					Provider = location[0];
-					Location = new Location { Latitude = Number(location[1]), Longitude = Number(location[2]) };
+					Location = new Location { Latitude = Number(location[0]), Longitude = Number(location[1]) };
 					break;
 				case "address":
 					string[] point = fields[0].Split(' ');
 					Addresses.Add((Number(point[0]), Number(point[1]), fields.Skip(1).ToArray()));
+					break;
+				case "online":
+					Online = true;
 					break;
 			}
 		}

@@ -1,5 +1,5 @@
 // Stand-in for the small parts of Mono.Android and its Java bindings that the app calls: Android.Resource,
-// Android.OS, Android.Runtime, Android.Util, Android.Graphics, Android.Telephony and Java.Lang. The
+// Android.OS, Android.Runtime, Android.Util, Android.Graphics, Android.Telephony, Java.Lang and Java.IO. The
 // namespaces the app names in a using but calls nothing from hold one empty class each.
 using System;
 
@@ -104,6 +104,17 @@ namespace Java.Lang
 		public static long CurrentTimeMillis()
 		{
 			return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+		}
+	}
+}
+
+namespace Java.IO
+{
+	// Mono.Android's binding of java.io.IOException, as the geocoder throws it without a network.
+	public class IOException : Exception
+	{
+		public IOException(string message) : base(message)
+		{
 		}
 	}
 }
