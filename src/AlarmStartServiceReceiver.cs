@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 
@@ -38,16 +39,21 @@ namespace BlindDateGuardian
 				
 			if (preferences.GetBoolean("IsActive",false))
 			{
-					// Messages go out before IsActive is cleared. If sending throws, the flag
-					// stays set.
+				// IsActive is cleared and the alert cancelled even if sending throws, so that no
+				// location update sends the messages again.
+				try
+				{
 					SendOutMessages();
-					
+				}
+				finally
+				{
 					editor = preferences.Edit();
 					// Clearing IsActive stops any later alarm from sending the messages again.
 					editor.PutBoolean ("IsActive", false);
 					editor.Commit();
 					
 					CancelAlert();
+				}
 			}
 			
 			
@@ -86,27 +92,32 @@ namespace BlindDateGuardian
         		                                 	};
 
 			// Only providers that are currently enabled and allow coarse accuracy are considered.
-			// The first one found is used.
+			// The first one found is used. With none enabled the messages go out without a location.
 			var acceptableLocationProviders = _locationManager.GetProviders(criteriaForLocationService, true);
 
-        	_locationProvider = acceptableLocationProviders[0];
-			
-			Intent alertIntent = new Intent("BlindDateGuardian.BlindDateGuardian.ALERT_START_SERVICE");
-			
-			PendingIntent alertPI = PendingIntent.GetBroadcast (myContext, 0, alertIntent, 
-				                                                    PendingIntentFlags.UpdateCurrent);
+			if (acceptableLocationProviders.Count > 0)
+			{
+	        	_locationProvider = acceptableLocationProviders[0];
+				
+				Intent alertIntent = new Intent("BlindDateGuardian.BlindDateGuardian.ALERT_START_SERVICE");
+				
+				PendingIntent alertPI = PendingIntent.GetBroadcast (myContext, 0, alertIntent, 
+					                                                    PendingIntentFlags.UpdateCurrent);
 				
 				// Location updates are delivered as ALERT broadcasts to this receiver. While
 				// IsActive is false, they do nothing.
 				_locationManager.RequestLocationUpdates(_locationProvider,2000,1,alertPI);
-			
-
-        	_currentLocation = _locationManager.GetLastKnownLocation(_locationProvider);
-			
-			// Busy-waits on the receiver thread until the provider reports a last known location.
-			while (_currentLocation == null )
-			{
-				_currentLocation = _locationManager.GetLastKnownLocation(_locationProvider);
+				
+	        	_currentLocation = _locationManager.GetLastKnownLocation(_locationProvider);
+				
+				// Waits up to 5 seconds, a second at a time, for the provider to report a last known
+				// location; without one the messages go out without it.
+				DateTime giveUp = DateTime.Now.AddSeconds(5);
+				while (_currentLocation == null && DateTime.Now < giveUp)
+				{
+					System.Threading.Thread.Sleep(1000);
+					_currentLocation = _locationManager.GetLastKnownLocation(_locationProvider);
+				}
 			}
 		
 			GetLocation();
@@ -116,9 +127,17 @@ namespace BlindDateGuardian
 		  public void GetLocation()
         {
             var geocoder = new Geocoder(myContext);
-            // Looks up as many as 50 addresses, but only the first is used.
-            var addressList = geocoder.GetFromLocation
-				(_currentLocation.Latitude, _currentLocation.Longitude, 50);
+            IList<Address> addressList = null;
+            // Looks up as many as 50 addresses, but only the first is used. Without a network the
+            // lookup throws, and the coordinates are given instead.
+            try
+            {
+            	addressList = _currentLocation == null ? null : geocoder.GetFromLocation
+					(_currentLocation.Latitude, _currentLocation.Longitude, 50);
+            }
+            catch (Java.IO.IOException)
+            {
+            }
 			
             Address address = (addressList != null && addressList.Count > 0) ? addressList[0] : null;
 			
@@ -137,15 +156,19 @@ namespace BlindDateGuardian
 			sb2.AppendLine("My Location is:");
 			
 			// Falls back to raw coordinates when no address is found or every address line is
-			// empty.
+			// empty, and to "Unknown" when there is no location.
 			if (sb.ToString() != string.Empty)
             {
 				sb2.Append(sb.ToString());	
 			}
-			else
+			else if (_currentLocation != null)
 			{
 				sb2.AppendLine("Longitude " + _currentLocation.Longitude);
 				sb2.AppendLine("Latitude " + _currentLocation.Latitude);
+			}
+			else
+			{
+				sb2.AppendLine("Unknown");
 			}
 			
 			sb2.AppendLine("");
@@ -228,8 +251,6 @@ namespace BlindDateGuardian
 		}
 		SmsManager.Default.SendTextMessage
 			(firstContactNumber, null, outMsg, null, null);
-		// Each piece is followed by a 3-second pause on the calling thread.
-		System.Threading.Thread.Sleep(3000);
 	}
 		
 	}

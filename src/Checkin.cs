@@ -38,9 +38,9 @@ namespace BlindDateGuardian
 		{
 			base.OnCreate (bundle);
 			
-			// CancelCurrent drops any existing PendingIntent for this intent and makes a new one,
-			// so the alert intent Setup holds no longer fires once this screen opens.
-			alertPI = PendingIntent.GetBroadcast(this, 0, AlertIntent, PendingIntentFlags.CancelCurrent);
+			// UpdateCurrent gives the PendingIntent of the alert alarm that is set, so that checking in,
+			// not opening this screen, cancels it.
+			alertPI = PendingIntent.GetBroadcast(this, 0, AlertIntent, PendingIntentFlags.UpdateCurrent);
 			
 			//default layout
 			SetContentView (Resource.Layout.Checkin);
@@ -81,6 +81,8 @@ namespace BlindDateGuardian
 				// Commit writes synchronously, so the cleared state is stored before the button is
 				// disabled.
 				editor.Commit();
+				
+				CancelAlarm();
 				
 				btnCheckin.Text = "You have checked in";
 				btnCheckin.Enabled = false;

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using Android.Emulator;
 using Xunit;
 
@@ -29,12 +30,13 @@ namespace BlindDateGuardian.Tests
 		}
 
 		// The reminder, then the alert goes off; gives the texts each number got, joined, checking that
-		// every piece but the last is 140 characters long.
+		// the alert ends within the 10 seconds Android gives a receiver and that every piece but the last
+		// is 140 characters long.
 		static string[] AlertTexts(Phone phone, out string[] reminderTimes)
 		{
 			phone.Do("next");
 			string before = DateTime.Now.AddMinutes(-15).ToShortTimeString();
-			phone.Do("next");
+			Assert.True(Task.Run(() => phone.Do("next")).Wait(TimeSpan.FromSeconds(10)), "the alert took over 10 seconds");
 			reminderTimes = new[] { before, DateTime.Now.AddMinutes(-15).ToShortTimeString() };
 			return phone.Outbox.GroupBy(text => text.To).Select(texts =>
 			{
@@ -65,12 +67,14 @@ namespace BlindDateGuardian.Tests
 			Phone phone = Armed("Meeting Sam");
 			phone.Do("next", "notification");
 			Assert.IsType<Checkin>(phone.Top);
-			Assert.Empty(phone.PendingAlarms);
-			Assert.Equal("no alarm is set", phone.Do("next"));
+			// Only checking in cancels the alert, not opening the screen.
+			Assert.Equal(Alert, Assert.Single(phone.PendingAlarms).Action);
 
 			string screen = phone.Do("tap CheckinButton");
 			Assert.Contains("toast: You have Checked In", screen);
 			Assert.Contains("CheckinButton Button \"You have checked in\" (disabled)", screen);
+			Assert.Empty(phone.PendingAlarms);
+			Assert.Equal("no alarm is set", phone.Do("next"));
 			Assert.Equal(string.Empty, phone.Preferences.GetString("FirstContactNumber", null));
 			Assert.Equal(string.Empty, phone.Preferences.GetString("SecondContactNumber", null));
 			Assert.Equal(string.Empty, phone.Preferences.GetString("Notes", null));
@@ -103,13 +107,19 @@ namespace BlindDateGuardian.Tests
 			Assert.Empty(phone.PendingAlarms);
 		}
 
-		[Fact]
-		public void AlertLeavesOutABlankNoteAndGivesCoordinatesWithoutAnAddress()
+		// Without an address for the point or a network for the lookup: the coordinates. With every
+		// location provider disabled or no last known location: none.
+		[Theory]
+		[InlineData("address", "Longitude -73.9857", "Latitude 40.7484")]
+		[InlineData("online", "Longitude -73.9857", "Latitude 40.7484")]
+		[InlineData("provider", "Unknown")]
+		[InlineData("location", "Unknown")]
+		public void AlertLeavesOutABlankNoteAndGivesWhatIsKnownOfTheLocation(string leftOut, params string[] location)
 		{
-			Phone phone = Armed("   ", "address");
+			Phone phone = Armed("   ", leftOut);
 			string[] texts = AlertTexts(phone, out string[] times);
 			Assert.Contains(texts[0], times.Select(time =>
-				Message("555-0101", "Anna Berg", time, "My Location is:", "Longitude -73.9857", "Latitude 40.7484", "", "")));
+				Message("555-0101", "Anna Berg", time, new[] { "My Location is:" }.Concat(location).Concat(new[] { "", "" }).ToArray())));
 		}
 
 		[Fact]
