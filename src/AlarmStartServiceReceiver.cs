@@ -207,14 +207,14 @@ namespace BlindDateGuardian
 					
         }
 		
-	private void SendMessage(string firstContactName, string firstContactNumber,string note, string messageBody)
+	private void SendMessage(string contactName, string contactNumber,string note, string messageBody)
 	{
 		
 		StringBuilder msg = new StringBuilder();
 	string strMsg;
 	string outMsg = "";
 	
-	msg.AppendLine("Dear " + firstContactName );
+	msg.AppendLine("Dear " + contactName );
     msg.AppendLine();
 	// The check-in time is worked out as now minus 15 minutes. For example, a send at 21:15
 	// reports 21:00.
@@ -250,7 +250,7 @@ namespace BlindDateGuardian
 			strMsg = string.Empty;
 		}
 		SmsManager.Default.SendTextMessage
-			(firstContactNumber, null, outMsg, null, null);
+			(contactNumber, null, outMsg, null, null);
 	}
 		
 	}

@@ -39,7 +39,7 @@ namespace BlindDateGuardian
 			
 				// Only reached while active. CheckinTime must be set and parseable, or
 				// DateTime.Parse throws.
-				DateTime findMe = DateTime.Parse(preferences.GetString("CheckinTime",null)); 
+				DateTime checkinTime = DateTime.Parse(preferences.GetString("CheckinTime",null)); 
 			
 				if (!preferences.GetBoolean("NotificationSent",false) )
 				{
@@ -47,7 +47,7 @@ namespace BlindDateGuardian
 					// The local delay until CheckinTime is added to the current epoch time. For
 					// example, a check-in 30 minutes away gives now + 1800000. A time already past
 					// gives a time in the past, and the alarm fires at once.
-					long notificationT = Java.Lang.JavaSystem.CurrentTimeMillis() + (long)((findMe - DateTime.Now).TotalMilliseconds);
+					long notificationT = Java.Lang.JavaSystem.CurrentTimeMillis() + (long)((checkinTime - DateTime.Now).TotalMilliseconds);
 					notificationPI = PendingIntent.GetBroadcast (context, 0, NotificationIntent,
 				                                          PendingIntentFlags.UpdateCurrent);
 
