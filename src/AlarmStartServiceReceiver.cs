@@ -81,9 +81,6 @@ namespace BlindDateGuardian
 
        private void SendOutMessages()
 		{
-			ISharedPreferences preferences = PreferenceManager.GetDefaultSharedPreferences (Application.Context);
-    		ISharedPreferencesEditor editor = preferences.Edit();
-			
 			_locationManager = (LocationManager)myContext.GetSystemService(Context.LocationService);
 			
         	var criteriaForLocationService = new Criteria
@@ -173,8 +170,6 @@ namespace BlindDateGuardian
 			
 			sb2.AppendLine("");
 
-			ISharedPreferences preferences = PreferenceManager.GetDefaultSharedPreferences (Application.Context);
-    				
 			string note = preferences.GetString("Notes",string.Empty);
 			
 			string firstContactNumber = preferences.GetString("FirstContactNumber",string.Empty);

@@ -108,8 +108,7 @@ namespace BlindDateGuardian
             var imgContactsPhoto = view.FindViewById<ImageView>(Resource.Id.imgContactsPhoto);
 
             txtDisplayName.Text = TempContactList[position].DisplayName;
-			ImageView imageView = view.FindViewById<ImageView>(Resource.Id.imgContactsPhoto);
-			imageView.SetImageResource(Resource.Drawable.contact);
+			imgContactsPhoto.SetImageResource(Resource.Drawable.contact);
 			
             return view;
         }
